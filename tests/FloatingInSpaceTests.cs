@@ -1,0 +1,28 @@
+using UnityEngine;
+using Xunit;
+
+public class FloatingInSpaceTests
+{
+    // Job 1: from Start, 31 steps up, 30 back down, one step without moving, then up again.
+    [Fact]
+    public void FloatsUpAndBackAndPausesOneStep()
+    {
+        Engine.LoadScene();
+        GameObject floating = new GameObject("Floating");
+        floating.AddComponent<FloatingInSpace>().YSpeed = 1;
+        floating.SendMessage("Start");
+
+        float[] heights = new float[63];
+        for (int frame = 1; frame < heights.Length; frame++)
+        {
+            Engine.RunFrame(0.02f);
+            heights[frame] = floating.transform.position.y;
+        }
+
+        Assert.Equal(0.6f, heights[30], 3);
+        Assert.Equal(0.58f, heights[31], 3);
+        Assert.Equal(0f, heights[60], 3);
+        Assert.Equal(0f, heights[61], 3);
+        Assert.Equal(0.02f, heights[62], 3);
+    }
+}
