@@ -1,4 +1,3 @@
-using UnityEngine;
 using Xunit;
 
 public class FloatingInSpaceTests
@@ -7,16 +6,12 @@ public class FloatingInSpaceTests
     [Fact]
     public void FloatsUpAndBackAndPausesOneStep()
     {
-        Engine.LoadScene();
-        GameObject floating = new GameObject("Floating");
-        floating.AddComponent<FloatingInSpace>().YSpeed = 1;
-        floating.SendMessage("Start");
-
+        Scene scene = Levels.Start(0, 0);
         float[] heights = new float[63];
         for (int frame = 1; frame < heights.Length; frame++)
         {
-            Engine.RunFrame(0.02f);
-            heights[frame] = floating.transform.position.y;
+            Levels.Frames(1);
+            heights[frame] = scene.Floating.transform.position.y - 5;
         }
 
         Assert.Equal(0.6f, heights[30], 3);
