@@ -20,8 +20,7 @@ public static class Program
         Scene scene = new Scene();
         LevelHandler handler = scene.Handler;
         scene.Start();
-        GameObject[] trains = { handler.Train1, handler.Train2, handler.Train3, handler.Train4 };
-        Console.WriteLine("Active trains: " + Names(trains.Where(train => train.activeSelf).Select(train => train.name)));
+        Console.WriteLine("Active trains: " + Names(scene.Trains.Where(train => train.activeSelf).Select(train => train.name)));
         Console.WriteLine("Camera button shown: " + Names(handler.CameraButtons.Where(button => button.activeSelf).Select(button => button.name)));
         Console.WriteLine("Stop point: " + Place(scene.StopPoint));
         Console.WriteLine("Barrier: " + Place(handler.StopBarrier1));

@@ -79,6 +79,11 @@ public class Scene
         return new[] { new Texture2D { name = name + "a" }, new Texture2D { name = name + "b" } };
     }
 
+    public GameObject[] Trains
+    {
+        get { return new[] { Handler.Train1, Handler.Train2, Handler.Train3, Handler.Train4 }; }
+    }
+
     /// <summary>
     /// The first train that the level left active.
     /// </summary>
@@ -86,7 +91,7 @@ public class Scene
     {
         get
         {
-            foreach (GameObject train in new[] { Handler.Train1, Handler.Train2, Handler.Train3, Handler.Train4 })
+            foreach (GameObject train in Trains)
             {
                 if (train.activeSelf)
                 {

@@ -20,7 +20,7 @@ public class LevelHandlerTests
         LevelHandler handler = scene.Handler;
 
         Assert.Equal(new[] { "CameraButton" + button }, handler.CameraButtons.Where(shown => shown.activeSelf).Select(shown => shown.name));
-        Assert.Equal(new[] { train }, new[] { handler.Train1, handler.Train2, handler.Train3, handler.Train4 }.Where(shown => shown.activeSelf).Select(shown => shown.name));
+        Assert.Equal(new[] { train }, scene.Trains.Where(shown => shown.activeSelf).Select(shown => shown.name));
         Assert.Equal(stopX, scene.StopPoint.transform.position.x);
         Assert.Equal(stopZ, scene.StopPoint.transform.position.z);
         Assert.Equal(barrierX, handler.StopBarrier1.transform.position.x);
@@ -33,7 +33,7 @@ public class LevelHandlerTests
         Scene scene = Levels.Start(0, 0);
         LevelHandler handler = scene.Handler;
 
-        Assert.All(new[] { handler.Train1, handler.Train2, handler.Train3, handler.Train4 }, train => Assert.True(train.activeSelf));
+        Assert.All(scene.Trains, train => Assert.True(train.activeSelf));
         Assert.All(handler.CameraButtons, button => Assert.False(button.activeSelf));
         Assert.Equal(new Vector3(), scene.StopPoint.transform.position);
     }
