@@ -15,13 +15,13 @@ public class FloatingInSpace : MonoBehaviour {
 
     private IEnumerator FloatMe() {
         while (true) {
-            // Counts up to 30 move forward and 31–60 move back; the step past 60 resets without
-            // moving.
-            if (UpAndDown <= 30) {
-                gameObject.transform.Translate(XSpeed * Time.deltaTime, YSpeed * Time.deltaTime, ZSpeed * Time.deltaTime);
+            // Counts 1 to 30 move forward and 31–60 move back; the first step (count 0) and the
+            // step past 60 reset without moving.
+            if (UpAndDown > 0 && UpAndDown <= 30) {
+                gameObject.transform.Translate(XSpeed * 0.02f, YSpeed * 0.02f, ZSpeed * 0.02f);
             }
             else if (UpAndDown > 30 && UpAndDown <= 60) {
-                gameObject.transform.Translate(-XSpeed * Time.deltaTime, -YSpeed * Time.deltaTime, -ZSpeed * Time.deltaTime);
+                gameObject.transform.Translate(-XSpeed * 0.02f, -YSpeed * 0.02f, -ZSpeed * 0.02f);
             }
             else {
                 UpAndDown = 0;
@@ -30,7 +30,8 @@ public class FloatingInSpace : MonoBehaviour {
 
             UpAndDown++;
 
-            // Steps about every 0.02 seconds, but each move scales by the frame's deltaTime.
+            // Steps about every 0.02 seconds and moves by that step, so both ways cover the same
+            // distance whatever the frame times.
             yield return new WaitForSeconds(0.02f);
         }
     }

@@ -42,6 +42,10 @@ public class LevelHandler : MonoBehaviour
     /// Night toggle state: 1 after an odd click, reset to 0 on the even click.
     /// </summary>
     private int Counter;
+    /// <summary>
+    /// The skybox that night replaced, put back when night is turned off.
+    /// </summary>
+    private Material DaySkybox;
     private int SnowCounter;
     private int RainCounter;
     public GameObject SpeedLimitText;
@@ -573,8 +577,8 @@ public class LevelHandler : MonoBehaviour
 
     /// <summary>
     /// Clicks alternate night on and off. Night sets the night skybox, dims ambient light to 0.2
-    /// and turns on every headlight. The next click sets ambient back to 1 and turns the headlights
-    /// off.
+    /// and turns on every headlight. The next click puts the day skybox back, sets ambient back to 1
+    /// and turns the headlights off.
     /// </summary>
     public void NightSkyboxClick()
     {
@@ -583,6 +587,7 @@ public class LevelHandler : MonoBehaviour
         Counter++;
         if (Counter == 1)
         {
+            DaySkybox = RenderSettings.skybox;
             RenderSettings.skybox = NightSkybox;
             RenderSettings.ambientIntensity = 0.2f;
             for (int i = 0; i < HeadLights.Length; i++)
@@ -600,6 +605,7 @@ public class LevelHandler : MonoBehaviour
         {
             Counter = 0;
 
+            RenderSettings.skybox = DaySkybox;
             RenderSettings.ambientIntensity = 1;
             for (int i = 0; i < HeadLights.Length; i++)
             {

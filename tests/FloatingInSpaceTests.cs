@@ -1,8 +1,9 @@
+using UnityEngine;
 using Xunit;
 
 public class FloatingInSpaceTests
 {
-    // Job 1: from Start, 31 steps up, 30 back down, one step without moving, then up again.
+    // Job 1: from Start, one step without moving, 30 steps up, 30 back down, one still, then up again.
     [Fact]
     public void FloatsUpAndBackAndPausesOneStep()
     {
@@ -19,5 +20,19 @@ public class FloatingInSpaceTests
         Assert.Equal(0f, heights[60], 3);
         Assert.Equal(0f, heights[61], 3);
         Assert.Equal(0.02f, heights[62], 3);
+    }
+
+    // Frames slow from 50 to 25 a second on the way down: it still comes back to where it began.
+    [Fact]
+    public void ComesBackWhenFrameTimesVary()
+    {
+        Scene scene = Levels.Start(0, 0);
+        Levels.Frames(30);
+        for (int frame = 0; frame < 30; frame++)
+        {
+            Engine.RunFrame(0.04f);
+        }
+
+        Assert.Equal(5f, scene.Floating.transform.position.y, 3);
     }
 }
