@@ -41,7 +41,7 @@ public class LevelHandler : MonoBehaviour
     /// <summary>
     /// Night toggle state: 1 after an odd click, reset to 0 on the even click.
     /// </summary>
-    private int Counter;
+    private int NightCounter;
     /// <summary>
     /// The skybox that night replaced, put back when night is turned off.
     /// </summary>
@@ -584,8 +584,8 @@ public class LevelHandler : MonoBehaviour
     {
 
 
-        Counter++;
-        if (Counter == 1)
+        NightCounter++;
+        if (NightCounter == 1)
         {
             DaySkybox = RenderSettings.skybox;
             RenderSettings.skybox = NightSkybox;
@@ -601,9 +601,9 @@ public class LevelHandler : MonoBehaviour
 
         }
 
-        if (Counter == 2)
+        if (NightCounter == 2)
         {
-            Counter = 0;
+            NightCounter = 0;
 
             RenderSettings.skybox = DaySkybox;
             RenderSettings.ambientIntensity = 1;
