@@ -3,7 +3,7 @@ using Xunit;
 
 public class ExplosionParticleAffectTests
 {
-    // Job 11: the train hitting the barrier shows the explosion, and the level does not complete.
+    // The train hitting the barrier shows the explosion, and the level does not complete.
     [Fact]
     public void CrashIntoTheBarrierBlocksCompletion()
     {

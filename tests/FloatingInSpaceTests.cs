@@ -3,7 +3,7 @@ using Xunit;
 
 public class FloatingInSpaceTests
 {
-    // Job 1: from Start, one step without moving, 30 steps up, 30 back down, one still, then up again.
+    // From Start, one step without moving, 30 steps up, 30 back down, one still, then up again.
     [Fact]
     public void FloatsUpAndBackAndPausesOneStep()
     {

@@ -7,7 +7,7 @@ using Xunit;
 
 public class LevelHandlerTests
 {
-    // Job 2, and one level of each block position 0 to 4: camera button, train, stop point, barrier.
+    // One level of each block position 0 to 4: camera button, train, stop point, barrier.
     [Theory]
     [InlineData(1, 0, "Train1", 0f, 0f, 0f, 0f)]
     [InlineData(7, 1, "Train2", 265.56f, 830.15f, 260f, -90f)]
@@ -38,7 +38,7 @@ public class LevelHandlerTests
         Assert.Equal(new Vector3(), scene.StopPoint.transform.position);
     }
 
-    // Job 3: moods 1 to 5 put Texture1 to Texture5 on the galaxy material; another keeps its own.
+    // Moods 1 to 5 put Texture1 to Texture5 on the galaxy material; another keeps its own.
     [Theory]
     [InlineData(1, "Texture1")]
     [InlineData(2, "Texture2")]
@@ -53,7 +53,6 @@ public class LevelHandlerTests
         Assert.Equal(texture, scene.Handler.GalaxyMateria.GetTexture("_MainTex").name);
     }
 
-    // Job 4.
     [Fact]
     public void StartSetsTheAdsUp()
     {
@@ -67,7 +66,7 @@ public class LevelHandlerTests
         Assert.True(HZInterstitialAd.isAvailable());
     }
 
-    // Job 5: Start sets time running, and the speed-limit text hides after 6 s of game time.
+    // Start sets time running, and the speed-limit text hides after 6 s of game time.
     [Fact]
     public void SpeedLimitTextHidesAfterSixSeconds()
     {
@@ -92,7 +91,7 @@ public class LevelHandlerTests
         Assert.True(scene.Handler.SpeedLimitText.activeSelf);
     }
 
-    // Jobs 6 and 7: the train waits at the stop point and the level completes at about 7 s, once:
+    // The train waits at the stop point and the level completes at about 7 s, once:
     // the trigger goes off.
     [Fact]
     public void WaitingAtTheStopPointCompletesTheLevel()
@@ -166,7 +165,7 @@ public class LevelHandlerTests
         Assert.True(scene.Handler.LevelCmpltPanel.activeSelf);
     }
 
-    // Job 7, for every level: the next one unlocks, but for levels 5, 10, 15, 20 and 25.
+    // For every level the next one unlocks, but for levels 5, 10, 15, 20 and 25.
     [Fact]
     public void UnlocksTheNextLevelButAtTheEndOfABlock()
     {
@@ -182,7 +181,6 @@ public class LevelHandlerTests
         }
     }
 
-    // Job 8.
     [Fact]
     public void NightTogglesOnOddClicks()
     {
@@ -200,7 +198,6 @@ public class LevelHandlerTests
         Assert.Equal(0.2f, RenderSettings.ambientIntensity);
     }
 
-    // Job 9.
     [Fact]
     public void SnowTogglesOnOddClicks()
     {
@@ -213,7 +210,7 @@ public class LevelHandlerTests
         Assert.True(handler.Snow.activeSelf);
     }
 
-    // Job 10: rain keeps its own counter.
+    // Rain keeps its own counter.
     [Fact]
     public void RainTogglesOnItsOwnCounter()
     {
